@@ -210,6 +210,26 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
             ShowMessege(ex.Message);
         }
     }
+    protected void UserAddedSomeThing(object sender, EventArgs e)
+    {
+        try
+        {
+            if (AddUser.AddedUserInfo.DisplayName == "")
+            {
+                ShowMessege("표시이름 항목을 입력하여 주시기 바랍니다.");
+                return;
+            }
+            uController.AddUser(AddUser.AddedUserInfo.UPN, AddUser.AddedUserInfo.Password, AddUser.AddedUserInfo.FirstName,
+                                AddUser.AddedUserInfo.LastName, AddUser.AddedUserInfo.DisplayName, AddUser.AddedUserInfo.Phone,
+                                AddUser.AddedUserInfo.PolicyID, AddUser.AddedUserInfo.ParentGroup);
+            this.RebindGroupList();
+            ShowMessege("사용자 추가가 완료되었습니다.");
+        }
+        catch (Exception ex)
+        {
+            ShowMessege(ex.Message);
+        }
+    }
     protected void GroupModifySomeThing(object sender, EventArgs e)
     {
         try

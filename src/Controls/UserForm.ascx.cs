@@ -1,0 +1,33 @@
+using System;
+using CytaNor_Web.Model;
+
+// One form serves as AddUser and as UserDetails: the page listens to UserAdded on the one and to
+// ModifyUserHandler on the other.
+public partial class Controls_UserForm : System.Web.UI.UserControl
+{
+    public event EventHandler UserAdded;
+    public event EventHandler ModifyUserHandler;
+
+    public UserInfo AddedUserInfo
+    {
+        get
+        {
+            return new UserInfo { UPN = Upn.Text, Password = Password.Text, FirstName = FirstName.Text, LastName = LastName.Text,
+                                  DisplayName = DisplayName.Text, Phone = Phone.Text, PolicyID = ComboPolicy.SelectedValue,
+                                  ParentGroup = ComboParentGroup.SelectedValue };
+        }
+    }
+
+    public UserInfo ModifyUserInfo
+    {
+        get { return AddedUserInfo; }
+    }
+
+    protected void SaveBtn_Click(object sender, EventArgs e)
+    {
+        if (UserAdded != null)
+            UserAdded(this, e);
+        if (ModifyUserHandler != null)
+            ModifyUserHandler(this, e);
+    }
+}

@@ -1,0 +1,109 @@
+// Stand-in for Telerik.Web.UI, which no registry serves: the members that the page and its markup use, on
+// System.Web's controls. Every postback is a full one, which renders every control that an AJAX setting
+// names, so RadAjaxManager's settings need no further work.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Telerik.Web.UI
+{
+    public class RadTreeNodeEventArgs : EventArgs
+    {
+        public TreeNode Node { get; set; }
+    }
+
+    public class RadTreeView : TreeView
+    {
+        public string DataFieldID { get; set; }
+        public string DataFieldParentID { get; set; }
+        public string DataTextField { get; set; }
+        public string DataValueField { get; set; }
+        public new object DataSource { get; set; }
+        public event EventHandler<RadTreeNodeEventArgs> NodeClick;
+
+        // Builds the nodes from a flat list: an item whose parent id matches no item's id is a top node.
+        protected override void PerformDataBinding()
+        {
+            List<object> items = ((IEnumerable)DataSource).Cast<object>().ToList();
+            Nodes.Clear();
+            AddNodes(Nodes, items, i => !items.Any(p => Field(p, DataFieldID) == Field(i, DataFieldParentID)));
+        }
+
+        private void AddNodes(TreeNodeCollection nodes, List<object> items, Func<object, bool> isChild)
+        {
+            foreach (object item in items.Where(isChild))
+            {
+                TreeNode node = new TreeNode(Field(item, DataTextField), Field(item, DataValueField));
+                nodes.Add(node);
+                AddNodes(node.ChildNodes, items, i => Field(i, DataFieldParentID) == Field(item, DataFieldID));
+            }
+        }
+
+        private static string Field(object item, string field)
+        {
+            return DataBinder.Eval(item, field).ToString();
+        }
+
+        protected override void OnSelectedNodeChanged(EventArgs e)
+        {
+            base.OnSelectedNodeChanged(e);
+            if (NodeClick != null)
+                NodeClick(this, new RadTreeNodeEventArgs { Node = SelectedNode });
+        }
+    }
+
+    public class GridNeedDataSourceEventArgs : EventArgs
+    {
+    }
+
+    public class GridCommandEventArgs : EventArgs
+    {
+    }
+
+    public class GridItem
+    {
+    }
+
+    public class RadGrid : GridView
+    {
+        public event EventHandler<GridNeedDataSourceEventArgs> NeedDataSource;
+
+        // This grid offers no row selection, so no row is ever selected.
+        public List<GridItem> SelectedItems = new List<GridItem>();
+
+        public void Rebind()
+        {
+            DataBind();
+        }
+
+        protected override void PerformSelect()
+        {
+            if (DataSource == null && NeedDataSource != null)
+                NeedDataSource(this, new GridNeedDataSourceEventArgs());
+            base.PerformSelect();
+        }
+    }
+
+    public class RadComboBox : DropDownList
+    {
+    }
+
+    public class RadAjaxLoadingPanel : Panel
+    {
+    }
+
+    public class RadAjaxManager : Control
+    {
+        public RadAjaxManager AjaxSettings
+        {
+            get { return this; }
+        }
+
+        public void AddAjaxSetting(Control initiator, Control updatedControl, RadAjaxLoadingPanel loadingPanel)
+        {
+        }
+    }
+}
