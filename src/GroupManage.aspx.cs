@@ -214,14 +214,13 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
     {
         try
         {
-            if (AddUser.AddedUserInfo.DisplayName == "")
+            UserInfo info = AddUser.AddedUserInfo;
+            if (info.DisplayName == "")
             {
                 ShowMessege("표시이름 항목을 입력하여 주시기 바랍니다.");
                 return;
             }
-            uController.AddUser(AddUser.AddedUserInfo.UPN, AddUser.AddedUserInfo.Password, AddUser.AddedUserInfo.FirstName,
-                                AddUser.AddedUserInfo.LastName, AddUser.AddedUserInfo.DisplayName, AddUser.AddedUserInfo.Phone,
-                                AddUser.AddedUserInfo.PolicyID, AddUser.AddedUserInfo.ParentGroup);
+            uController.AddUser(info.UPN, info.Password, info.FirstName, info.LastName, info.DisplayName, info.Phone, info.PolicyID, info.ParentGroup);
             this.RebindGroupList();
             ShowMessege("사용자 추가가 완료되었습니다.");
         }

@@ -2,7 +2,6 @@
 // System.Web's controls. Every postback is a full one, which renders every control that an AJAX setting
 // names, so RadAjaxManager's settings need no further work.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
@@ -27,12 +26,12 @@ namespace Telerik.Web.UI
         // Builds the nodes from a flat list: an item whose parent id matches no item's id is a top node.
         protected override void PerformDataBinding()
         {
-            List<object> items = ((IEnumerable)DataSource).Cast<object>().ToList();
+            IEnumerable<object> items = (IEnumerable<object>)DataSource;
             Nodes.Clear();
             AddNodes(Nodes, items, i => !items.Any(p => Field(p, DataFieldID) == Field(i, DataFieldParentID)));
         }
 
-        private void AddNodes(TreeNodeCollection nodes, List<object> items, Func<object, bool> isChild)
+        private void AddNodes(TreeNodeCollection nodes, IEnumerable<object> items, Func<object, bool> isChild)
         {
             foreach (object item in items.Where(isChild))
             {
@@ -50,8 +49,7 @@ namespace Telerik.Web.UI
         protected override void OnSelectedNodeChanged(EventArgs e)
         {
             base.OnSelectedNodeChanged(e);
-            if (NodeClick != null)
-                NodeClick(this, new RadTreeNodeEventArgs { Node = SelectedNode });
+            NodeClick?.Invoke(this, new RadTreeNodeEventArgs { Node = SelectedNode });
         }
     }
 
@@ -81,8 +79,8 @@ namespace Telerik.Web.UI
 
         protected override void PerformSelect()
         {
-            if (DataSource == null && NeedDataSource != null)
-                NeedDataSource(this, new GridNeedDataSourceEventArgs());
+            if (DataSource == null)
+                NeedDataSource?.Invoke(this, new GridNeedDataSourceEventArgs());
             base.PerformSelect();
         }
     }

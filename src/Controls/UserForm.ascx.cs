@@ -1,8 +1,7 @@
 using System;
 using CytaNor_Web.Model;
 
-// One form serves as AddUser and as UserDetails: the page listens to UserAdded on the one and to
-// ModifyUserHandler on the other.
+// Serves as AddUser and as UserDetails.
 public partial class Controls_UserForm : System.Web.UI.UserControl
 {
     public event EventHandler UserAdded;
@@ -25,9 +24,7 @@ public partial class Controls_UserForm : System.Web.UI.UserControl
 
     protected void SaveBtn_Click(object sender, EventArgs e)
     {
-        if (UserAdded != null)
-            UserAdded(this, e);
-        if (ModifyUserHandler != null)
-            ModifyUserHandler(this, e);
+        UserAdded?.Invoke(this, e);
+        ModifyUserHandler?.Invoke(this, e);
     }
 }

@@ -1,6 +1,0 @@
-<%@ Control Language="C#" CodeFile="AddGroup.ascx.cs" Inherits="Controls_AddGroup" %>
-<h3>그룹 추가</h3>
-그룹명 <asp:TextBox ID="GroupName" runat="server" />
-정책 <telerik:RadComboBox ID="ComboPolicy" runat="server" DataSourceID="PolicySource" DataTextField="PolicyName" DataValueField="PolicyID" />
-상위 그룹 <telerik:RadComboBox ID="ComboParentGroup" runat="server" DataSourceID="GroupSource" DataTextField="ShowGroupName" DataValueField="ShowGUID" />
-<asp:Button ID="SaveBtn" runat="server" Text="저장" OnClick="SaveBtn_Click" />
