@@ -3,7 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="UserForm" Src="~/Controls/UserForm.ascx" %>
 <!DOCTYPE html>
 <title>조직도 관리</title>
-<form id="form1" runat="server">
+<form runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />
     <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server" />
     <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server" />
@@ -12,7 +12,7 @@
     <telerik:RadTreeView ID="GroupTreeView" runat="server" DataFieldID="ShowGUID" DataFieldParentID="ShowParentID"
         DataTextField="ShowGroupName" DataValueField="ShowGUID" OnNodeClick="GroupTreeView_NodeClick" />
     <telerik:RadGrid ID="GroupUserGrid" runat="server" OnNeedDataSource="GroupUserGrid_NeedDataSource" />
-    <asp:Panel ID="GroupDetailPanel" runat="server" Visible="false">
+    <asp:Panel ID="GroupDetailPanel" runat="server">
         <h3>그룹 변경</h3>
         <uc:GroupForm ID="GroupDetails" runat="server" />
         <h3>사용자 변경</h3>

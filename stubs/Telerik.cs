@@ -1,6 +1,4 @@
-// Stand-in for Telerik.Web.UI, which no registry serves: the members that the page and its markup use, on
-// System.Web's controls. Every postback is a full one, which renders every control that an AJAX setting
-// names, so RadAjaxManager's settings need no further work.
+// Stand-in for Telerik.Web.UI on System.Web's controls. Postbacks are full, so AJAX settings need no work.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +21,7 @@ namespace Telerik.Web.UI
         public new object DataSource { get; set; }
         public event EventHandler<RadTreeNodeEventArgs> NodeClick;
 
-        // Builds the nodes from a flat list: an item whose parent id matches no item's id is a top node.
+        // An item whose parent id matches no item's id is a top node.
         protected override void PerformDataBinding()
         {
             IEnumerable<object> items = (IEnumerable<object>)DataSource;
@@ -41,10 +39,7 @@ namespace Telerik.Web.UI
             }
         }
 
-        private static string Field(object item, string field)
-        {
-            return DataBinder.Eval(item, field).ToString();
-        }
+        private static string Field(object item, string field) => DataBinder.Eval(item, field).ToString();
 
         protected override void OnSelectedNodeChanged(EventArgs e)
         {
@@ -53,52 +48,34 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridNeedDataSourceEventArgs : EventArgs
-    {
-    }
+    public class GridNeedDataSourceEventArgs : EventArgs { }
 
-    public class GridCommandEventArgs : EventArgs
-    {
-    }
+    public class GridCommandEventArgs : EventArgs { }
 
-    public class GridItem
-    {
-    }
+    public class GridItem { }
 
     public class RadGrid : GridView
     {
         public event EventHandler<GridNeedDataSourceEventArgs> NeedDataSource;
 
-        // This grid offers no row selection, so no row is ever selected.
+        // Empty: this grid offers no row selection.
         public List<GridItem> SelectedItems = new List<GridItem>();
 
         public void Rebind()
         {
-            DataBind();
-        }
-
-        protected override void PerformSelect()
-        {
             if (DataSource == null)
                 NeedDataSource?.Invoke(this, new GridNeedDataSourceEventArgs());
-            base.PerformSelect();
+            DataBind();
         }
     }
 
-    public class RadComboBox : DropDownList
-    {
-    }
+    public class RadComboBox : DropDownList { }
 
-    public class RadAjaxLoadingPanel : Panel
-    {
-    }
+    public class RadAjaxLoadingPanel : Panel { }
 
     public class RadAjaxManager : Control
     {
-        public RadAjaxManager AjaxSettings
-        {
-            get { return this; }
-        }
+        public RadAjaxManager AjaxSettings => this;
 
         public void AddAjaxSetting(Control initiator, Control updatedControl, RadAjaxLoadingPanel loadingPanel)
         {

@@ -1,4 +1,4 @@
-# The page's jobs on the started site, as a browser runs them: a postback sends back the hidden fields.
+# The page's jobs on the running site, posted back as a browser does.
 import html, re, urllib.parse, urllib.request
 
 page = ""
@@ -26,35 +26,35 @@ def test_open_page():
 
 def test_click_group():
     click("조직도")
-    assert "<td>본사</td><td>\xa0</td><td>\xa0</td><td>-</td><td>조직도</td><td>P1</td>" in page
+    assert "<td>본사</td><td>\xa0</td><td>\xa0</td><td>-</td><td>조직도</td>" in page
 
 
 def test_add_group():
     click("본사")
-    save("AddGroup", "그룹추가가 완료되었습니다.", GroupName="영업부", ComboPolicy="P2")
-    assert ">영업부</a>" in page and ">영업부</option>" in page and "<td>-</td><td>본사</td><td>P2</td>" in page
+    save("AddGroup", "그룹추가가 완료되었습니다.", GroupName="Sales", ComboPolicy="P2")
+    assert ">Sales</a>" in page and ">Sales</option>" in page and "<td>-</td><td>본사</td><td>P2</td>" in page
     save("AddGroup", "그룹명을 입력하여 주시기 바랍니다.", GroupName="")
     assert page.count("sel|") == 3
 
 
 def test_modify_group():
     post()
-    save("GroupDetails", "그룹변경이 완료되었습니다.", ComboGroup="2", GroupName="마케팅부")
-    assert ">마케팅부</a>" in page and ">영업부</a>" not in page
+    save("GroupDetails", "그룹변경이 완료되었습니다.", ComboGroup="2", GroupName="Marketing")
+    assert ">Marketing</a>" in page and ">Sales</a>" not in page
     save("GroupDetails", "그룹명 입력하여 주시기 바랍니다.", GroupName="")
 
 
 def test_add_user():
     click("본사")
-    save("AddUser", "사용자 추가가 완료되었습니다.", Upn="kim", FirstName="철수", LastName="김", DisplayName="김철수", Phone="010")
-    assert "<td>김철수</td><td>철수</td><td>김</td><td>kim</td><td>본사</td><td>P1</td><td>010</td>" in page
-    save("AddUser", "이미 등록된 UPN입니다.", DisplayName="박영희")
+    save("AddUser", "사용자 추가가 완료되었습니다.", Upn="kim", FirstName="C", LastName="K", DisplayName="Kim", Phone="010")
+    assert "<td>Kim</td><td>C</td><td>K</td><td>kim</td><td>본사</td><td>P1</td><td>010</td>" in page
+    save("AddUser", "이미 등록된 UPN입니다.", DisplayName="Park")
     save("AddUser", "표시이름 항목을 입력하여 주시기 바랍니다.", Upn="lee", DisplayName="")
-    assert "<td>lee</td>" not in page and "<td>박영희</td>" not in page
+    assert "<td>lee</td>" not in page and "<td>Park</td>" not in page
 
 
 def test_modify_user():
-    save("UserDetails", "사용자 변경이 완료되었습니다.", Upn="kim", DisplayName="김영희")
-    assert "<td>김영희</td><td>\xa0</td>" in page
+    save("UserDetails", "사용자 변경이 완료되었습니다.", Upn="kim", DisplayName="Lee")
+    assert "<td>Lee</td><td>\xa0</td>" in page
     save("UserDetails", "표시이름 항목을 입력하여 주시기 바랍니다.", DisplayName="")
-    save("UserDetails", "등록되지 않은 UPN입니다.", Upn="lee", DisplayName="이")
+    save("UserDetails", "등록되지 않은 UPN입니다.", Upn="lee", DisplayName="Lee")

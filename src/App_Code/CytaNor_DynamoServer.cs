@@ -36,15 +36,9 @@ namespace CytaNor_DynamoServer
         public string PolicyName { get; set; }
     }
 
-    public class GroupCollection : List<GroupItem>
-    {
-    }
+    public class GroupCollection : List<GroupItem> { }
 
-    public class UserCollection : List<UserItem>
-    {
-    }
+    public class UserCollection : List<UserItem> { }
 
-    public class PolicyCollection : List<PolicyItem>
-    {
-    }
+    public class PolicyCollection : List<PolicyItem> { }
 }

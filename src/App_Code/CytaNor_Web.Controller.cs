@@ -39,8 +39,7 @@ namespace CytaNor_Web.Controller
 
         public void AddGroup(string groupName, string policyID, string parentGroup)
         {
-            int guid = GetGroupList().Select(g => g.ShowGUID).DefaultIfEmpty().Max() + 1;
-            ModifyGroup(guid.ToString(), groupName, policyID, parentGroup);
+            ModifyGroup((GetGroupList().Select(g => g.ShowGUID).DefaultIfEmpty().Max() + 1).ToString(), groupName, policyID, parentGroup);
         }
 
         public void ModifyGroup(string groupID, string groupName, string policyID, string parentGroup)
@@ -52,15 +51,9 @@ namespace CytaNor_Web.Controller
 
     public class UserController : IUserController
     {
-        public UserCollection GetUserList()
-        {
-            return GetUsers(d => true);
-        }
+        public UserCollection GetUserList() => GetUsers(d => true);
 
-        public UserCollection GetUserListOfGroup(int gUid)
-        {
-            return GetUsers(d => d["GroupID"].AsInt() == gUid);
-        }
+        public UserCollection GetUserListOfGroup(int gUid) => GetUsers(d => d["GroupID"].AsInt() == gUid);
 
         private UserCollection GetUsers(Func<Document, bool> filter)
         {

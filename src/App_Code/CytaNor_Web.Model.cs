@@ -4,25 +4,24 @@ namespace CytaNor_Web.Model
 {
     public class GroupInfo
     {
-        public string GroupID { get; set; }
-        public string GroupName { get; set; }
-        public string PolicyID { get; set; }
-        public string ParentGroup { get; set; }
+        public string GroupID;
+        public string GroupName;
+        public string PolicyID;
+        public string ParentGroup;
     }
 
     public class UserInfo
     {
-        public string UPN { get; set; }
-        public string Password { get; set; }
-        public string FirstName { get; set; }
-        public string LastName { get; set; }
-        public string DisplayName { get; set; }
-        public string Phone { get; set; }
-        public string PolicyID { get; set; }
-        public string ParentGroup { get; set; }
+        public string UPN;
+        public string Password;
+        public string FirstName;
+        public string LastName;
+        public string DisplayName;
+        public string Phone;
+        public string PolicyID;
+        public string ParentGroup;
     }
 
-    // A row of the grid: a child group (UPN "-") or a user of the selected group.
     public class GrouUserOfGroupItem : UserItem
     {
         public GrouUserOfGroupItem(int id, string name, string firstName, string lastName, string upn, string groupName, string policy, string phone)
@@ -38,7 +37,5 @@ namespace CytaNor_Web.Model
         }
     }
 
-    public class GroupUserOfGroupCollection : UserCollection
-    {
-    }
+    public class GroupUserOfGroupCollection : UserCollection { }
 }

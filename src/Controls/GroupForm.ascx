@@ -1,5 +1,5 @@
 <%@ Control Language="C#" CodeFile="GroupForm.ascx.cs" Inherits="Controls_GroupForm" %>
-<asp:PlaceHolder ID="GroupChoice" runat="server">그룹 <telerik:RadComboBox ID="ComboGroup" runat="server" DataSourceID="GroupSource" DataTextField="ShowGroupName" DataValueField="ShowGUID" /></asp:PlaceHolder>
+<asp:PlaceHolder runat="server" Visible='<%# ID == "GroupDetails" %>'>그룹 <telerik:RadComboBox ID="ComboGroup" runat="server" DataSourceID="GroupSource" DataTextField="ShowGroupName" DataValueField="ShowGUID" /></asp:PlaceHolder>
 그룹명 <asp:TextBox ID="GroupName" runat="server" />
 정책 <telerik:RadComboBox ID="ComboPolicy" runat="server" DataSourceID="PolicySource" DataTextField="PolicyName" DataValueField="PolicyID" />
 상위 그룹 <telerik:RadComboBox ID="ComboParentGroup" runat="server" DataSourceID="GroupSource" DataTextField="ShowGroupName" DataValueField="ShowGUID" />

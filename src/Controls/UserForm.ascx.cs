@@ -1,7 +1,7 @@
 using System;
 using CytaNor_Web.Model;
 
-// Serves as AddUser and as UserDetails.
+// AddUser and UserDetails.
 public partial class Controls_UserForm : System.Web.UI.UserControl
 {
     public event EventHandler UserAdded;
@@ -12,15 +12,12 @@ public partial class Controls_UserForm : System.Web.UI.UserControl
         get
         {
             return new UserInfo { UPN = Upn.Text, Password = Password.Text, FirstName = FirstName.Text, LastName = LastName.Text,
-                                  DisplayName = DisplayName.Text, Phone = Phone.Text, PolicyID = ComboPolicy.SelectedValue,
-                                  ParentGroup = ComboParentGroup.SelectedValue };
+                DisplayName = DisplayName.Text, Phone = Phone.Text, PolicyID = ComboPolicy.SelectedValue,
+                ParentGroup = ComboParentGroup.SelectedValue };
         }
     }
 
-    public UserInfo ModifyUserInfo
-    {
-        get { return AddedUserInfo; }
-    }
+    public UserInfo ModifyUserInfo => AddedUserInfo;
 
     protected void SaveBtn_Click(object sender, EventArgs e)
     {
