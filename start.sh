@@ -19,7 +19,7 @@ nginx -p "$PWD" -c nginx.conf
 echo http://127.0.0.1:8080/GroupManage.aspx
 [ "$1" = test ] || exit 0
 curl -s --retry 60 --retry-delay 1 -m 120 http://127.0.0.1:8080/GroupManage.aspx > /dev/null
-/usr/bin/python3 -m pytest -q -p no:cacheprovider tests || rc=$?
+/usr/bin/python3 -m pytest -q tests || rc=$?
 nginx -p "$PWD" -c nginx.conf -s stop
 kill $moto $mono
 exit ${rc:-0}

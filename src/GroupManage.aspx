@@ -2,6 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="GroupForm" Src="~/Controls/GroupForm.ascx" %>
 <%@ Register TagPrefix="uc" TagName="UserForm" Src="~/Controls/UserForm.ascx" %>
 <!DOCTYPE html>
+<meta charset="utf-8">
 <title>조직도 관리</title>
 <form runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />

@@ -58,7 +58,7 @@ namespace Telerik.Web.UI
     {
         public event EventHandler<GridNeedDataSourceEventArgs> NeedDataSource;
 
-        // Empty: this grid offers no row selection.
+        // Empty: no row selection here.
         public List<GridItem> SelectedItems = new List<GridItem>();
 
         public void Rebind()
