@@ -18,10 +18,13 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
     GroupCollection gCollection;
     PolicyCollection pCollection;
     /// <summary>
-    /// Static, so the selection survives postbacks, and every request in the application shares one
-    /// value.
+    /// In view state: it survives postbacks and is each visitor's own.
     /// </summary>
-    static int SelectedGroupGuid;
+    int SelectedGroupGuid
+    {
+        get { return (int)(ViewState["SelectedGroupGuid"] ?? 0); }
+        set { ViewState["SelectedGroupGuid"] = value; }
+    }
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -104,17 +107,16 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
     protected void GroupTreeView_NodeClick(object sender, Telerik.Web.UI.RadTreeNodeEventArgs e)
     {
         try { 
-            // A node value that is not a number lands in the empty catch, so the previous
-            // selection and grid stay as they were.
+            // A node value that is not a number keeps the previous selection; the error is shown.
             SelectedGroupGuid = Convert.ToInt32(e.Node.Value);
             GroupUserGridRebind(SelectedGroupGuid);
         }
-        catch (Exception){ }
+        catch (Exception ex){ ShowMessege(ex.Message); }
     }
 
     private void GroupUserGridRebind(int gUid)
     {
-        // This tests the static field, not gUid, so callers passing another id are still blocked
+        // This tests the stored selection, not gUid, so callers passing another id are still blocked
         // while nothing is selected.
         if (SelectedGroupGuid == 0)
             return;
@@ -137,14 +139,13 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
             collection.Add(new GrouUserOfGroupItem(item.ShowUID, item.ShowUserName, item.FirstName, item.Lastname, item.ShowUpn, item.ShowGroupName, item.GetPolicy, item.ShowPhone));
         }
        
-        GroupUserGrid.DataSource = collection;
+        GroupUserGrid.DataSource = uCollection = collection;
         GroupUserGrid.Rebind(); //performs a binding and a rebind
     }
 
     protected void GroupUserGrid_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
     {
-        // Only the users are supplied when the grid asks for data itself. The child-group rows are
-        // added only by GroupUserGridRebind.
+        // The list GroupUserGridRebind built: child groups, then users.
         this.GroupUserGrid.DataSource = uCollection;
     }
 

@@ -58,13 +58,11 @@ namespace Telerik.Web.UI
     {
         public event EventHandler<GridNeedDataSourceEventArgs> NeedDataSource;
 
-        // Empty: no row selection here.
         public List<GridItem> SelectedItems = new List<GridItem>();
 
         public void Rebind()
         {
-            if (DataSource == null)
-                NeedDataSource?.Invoke(this, new GridNeedDataSourceEventArgs());
+            NeedDataSource?.Invoke(this, new GridNeedDataSourceEventArgs());
             DataBind();
         }
     }

@@ -27,6 +27,8 @@ def test_open_page():
 def test_click_group():
     click("조직도")
     assert "<td>본사</td><td>\xa0</td><td>\xa0</td><td>-</td><td>조직도</td>" in page
+    post()
+    assert "<td>-</td>" not in page
 
 
 def test_add_group():
