@@ -131,12 +131,12 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
             // name. First() throws if gUid has no entry in gCollection.
             string tempParentName = gCollection.Where(g => g.ShowGUID == item.ShowParentID).Select(g => g.ShowGroupName).First();
             // "-" in the UPN column marks the row as a group rather than a user.
-            collection.Add(new GrouUserOfGroupItem(item.ShowGUID, item.ShowGroupName, "", "", "-", tempParentName, item.GetPolicy, ""));
+            collection.Add(new GroupUserOfGroupItem(item.ShowGUID, item.ShowGroupName, "", "", "-", tempParentName, item.GetPolicy, ""));
         }
 
         foreach (var item in uCollection)
         {
-            collection.Add(new GrouUserOfGroupItem(item.ShowUID, item.ShowUserName, item.FirstName, item.Lastname, item.ShowUpn, item.ShowGroupName, item.GetPolicy, item.ShowPhone));
+            collection.Add(new GroupUserOfGroupItem(item.ShowUID, item.ShowUserName, item.FirstName, item.Lastname, item.ShowUpn, item.ShowGroupName, item.GetPolicy, item.ShowPhone));
         }
        
         GroupUserGrid.DataSource = uCollection = collection;

@@ -59,7 +59,7 @@ namespace CytaNor_Web.Controller
         {
             GroupCollection groups = new GroupController().GetGroupList();
             UserCollection users = new UserCollection();
-            users.AddRange(Users.Scan(new ScanFilter()).GetRemaining().Where(filter).Select(d => new GrouUserOfGroupItem(d["UID"].AsInt(), d["DisplayName"], d["FirstName"],
+            users.AddRange(Users.Scan(new ScanFilter()).GetRemaining().Where(filter).Select(d => new GroupUserOfGroupItem(d["UID"].AsInt(), d["DisplayName"], d["FirstName"],
                 d["LastName"], d["UPN"], groups.Find(g => g.ShowGUID == d["GroupID"].AsInt()).ShowGroupName, d["PolicyID"], d["Phone"])));
             return users;
         }

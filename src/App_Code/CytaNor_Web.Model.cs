@@ -22,9 +22,9 @@ namespace CytaNor_Web.Model
         public string ParentGroup;
     }
 
-    public class GrouUserOfGroupItem : UserItem
+    public class GroupUserOfGroupItem : UserItem
     {
-        public GrouUserOfGroupItem(int id, string name, string firstName, string lastName, string upn, string groupName, string policy, string phone)
+        public GroupUserOfGroupItem(int id, string name, string firstName, string lastName, string upn, string groupName, string policy, string phone)
         {
             ShowUID = id;
             ShowUserName = name;
