@@ -66,7 +66,7 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
         if (!Page.IsPostBack)
         {
             //Initial Binding
-            BindToIEnumerable((RadTreeView)GroupTreeView);
+            BindToIEnumerable(GroupTreeView);
             GroupUserGrid.DataSource = this.uCollection;
             GroupDetailPanel.Visible = true;
 
@@ -179,7 +179,7 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
             // with a fresh fetch of the group list.
             RebindGroupList();
             ShowMessege("그룹추가가 완료되었습니다.");
-            BindToIEnumerable((RadTreeView)GroupTreeView);
+            BindToIEnumerable(GroupTreeView);
             ((RadComboBox)AddGroup.FindControl("ComboParentGroup")).DataBind();
         }
         catch (Exception ex)
@@ -243,7 +243,7 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
                                     GroupDetails.ModifyGroupInfo.ParentGroup);
             this.RebindGroupList();
             ShowMessege("그룹변경이 완료되었습니다.");
-            BindToIEnumerable((RadTreeView)GroupTreeView);
+            BindToIEnumerable(GroupTreeView);
         }
         catch (Exception ex)
         {
