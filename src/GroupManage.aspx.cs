@@ -97,7 +97,7 @@ public partial class View_Page_User_GroupManage : System.Web.UI.Page
 
     private void BindToIEnumerable(RadTreeView treeView)
     {
-        GroupItem rootNode; rootNode = new GroupItem(-1, 0, "조직도", "", 0, 0);
+        GroupItem rootNode = new GroupItem(-1, 0, "조직도", "", 0, 0);
         gCollection = gController.GetGroupList();
         gCollection.Insert(0, rootNode);
         treeView.DataSource = gCollection;
